@@ -144,6 +144,21 @@ namespace MillenniumPCGUI.Tests
             Assert.Equal(new[] { "CX5500", "CX5500", "0", "False" }, report.Values.Cast<string>().ToArray());
         }
 
+        [Theory]
+        [InlineData("CX5100_DefaultConfig.xml", "CX5100")]
+        [InlineData("CX5500_DefaultConfig.xml", "CX5500")]
+        public void ShippedDefaultProfileLoadsForItsModel(string file, string model)
+        {
+            var list = model == "CX5100" ? new CX5100ConfigList().StdConfigCX5100 : new CX5500ConfigList().StdConfigCX5500;
+            OrderedDictionary loaded = ProcessConfigData.CastFromXML(Parse(Path.Combine(AppContext.BaseDirectory, file)), list);
+
+            Assert.Equal(list.Count, loaded.Count);
+            foreach (ConfigElement element in list.Where(e => e.Type == ElementType.BOOLEAN))
+                Assert.IsType<bool>(loaded[element.Section + ":" + element.Key]);
+            Assert.Equal("1", ((string)loaded["CX5X:XmlVersion"]).Split('.')[0]);
+            Assert.Equal(model, loaded["CX5X:DeviceType"]);
+        }
+
         [Fact]
         public void FileWithAnotherRootOrNoXmlThrows()
         {
