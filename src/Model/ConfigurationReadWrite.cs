@@ -37,6 +37,7 @@ namespace MillenniumPCGUI.Model
                 m_OdConfigurationData[Constants.CONFIG_NETWORK + ":" + Constants.CONFIG_NETWORK_DEVICENAME] = Configuration.DeviceName;
                 m_OdConfigurationData[Constants.CONFIG_NETWORK + ":" + Constants.CONFIG_NETWORK_DHCPENABLED] = Configuration.DHCPEnabled;
                 m_OdConfigurationData[Constants.CONFIG_NETWORK + ":" + Constants.CONFIG_NETWORK_IPADDRESS] = Configuration.IPAddress;
+                m_OdConfigurationData[Constants.CONFIG_NETWORK + ":" + Constants.CONFIG_NETWORK_SUBNETMASK] = Configuration.SubnetMask;
                 m_OdConfigurationData[Constants.CONFIG_NETWORK + ":" + Constants.CONFIG_NETWORK_DEFAULTGATEWAY] = Configuration.DefaultGateway;
                 m_OdConfigurationData[Constants.CONFIG_NETWORK + ":" + Constants.CONFIG_NETWORK_PREFERREDDNSSERVER] = Configuration.PreferredDNSServer;
                 m_OdConfigurationData[Constants.CONFIG_NETWORK + ":" + Constants.CONFIG_NETWORK_ALTERNATEDNSSERVER] = Configuration.AlternateDNSServer;
@@ -206,6 +207,7 @@ namespace MillenniumPCGUI.Model
                 Configuration.DeviceName = (string)tmpResultOD[Constants.CONFIG_NETWORK + ':' + Constants.CONFIG_NETWORK_DEVICENAME];
                 Configuration.DHCPEnabled = (bool)tmpResultOD[Constants.CONFIG_NETWORK + ':' + Constants.CONFIG_NETWORK_DHCPENABLED];
                 Configuration.IPAddress = (string)tmpResultOD[Constants.CONFIG_NETWORK + ':' + Constants.CONFIG_NETWORK_IPADDRESS];
+                Configuration.SubnetMask = (string)tmpResultOD[Constants.CONFIG_NETWORK + ':' + Constants.CONFIG_NETWORK_SUBNETMASK];
                 Configuration.DefaultGateway = (string)tmpResultOD[Constants.CONFIG_NETWORK + ':' + Constants.CONFIG_NETWORK_DEFAULTGATEWAY];
                 Configuration.PreferredDNSServer = (string)tmpResultOD[Constants.CONFIG_NETWORK + ':' + Constants.CONFIG_NETWORK_PREFERREDDNSSERVER];
                 Configuration.AlternateDNSServer = (string)tmpResultOD[Constants.CONFIG_NETWORK + ':' + Constants.CONFIG_NETWORK_ALTERNATEDNSSERVER];

@@ -426,6 +426,7 @@ namespace MillenniumPCGUI.View
                     return (int)sleepstates.REBOOT_RETRY;
 
                 case (int)UpdateStatus.UPDATE_STATUS_CONNECTING_TO_REPO:
+                case (int)UpdateStatus.UPDATE_STATUS_CHECKING_VERSION:
                 case (int)UpdateStatus.UPDATE_STATUS_SHOW_SPLASH:
                 case (int)UpdateStatus.UPDATE_STATUS_DOWNLOADING:
                 case (int)UpdateStatus.UPDATE_STATUS_AUTHENTICATING:
