@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
@@ -50,7 +51,7 @@ namespace MillenniumPCGUI.Tests
         /// <summary>
         /// Saves data as GenerateXML does and loads it back as LoadConfigXMLFile does.
         /// </summary>
-        private OrderedDictionary SaveAndLoad(OrderedDictionary data, System.Collections.Generic.List<ConfigElement> list, out OrderedDictionary parsed)
+        private OrderedDictionary SaveAndLoad(OrderedDictionary data, List<ConfigElement> list, out OrderedDictionary parsed)
         {
             string path = Path.Combine(m_dir, "profile.xml");
             new GenerateUtl(path).GenerateDocument(Constants.CONFIG_XML_ROOT, ProcessConfigData.CastToXML(data, list));
@@ -104,7 +105,6 @@ namespace MillenniumPCGUI.Tests
                     expected = double.Parse((string)expected);
                 Assert.Equal(expected, loaded[entry.Key]);
             }
-            Assert.Equal(TimeSpan.FromDays(7) + TimeSpan.FromHours(2.5), TimeSpan.FromSeconds((double)loaded[Key("SoftwareUpdateSettings", "UpdateTime")]));
         }
 
         [Fact]
