@@ -1,5 +1,4 @@
 using System.Collections.Specialized;
-using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 
