@@ -39,9 +39,9 @@ namespace MillenniumPCGUI
                 new ConfigElement(Constants.CONFIG_TIMESETTINGS, Constants.CONFIG_TIMESETTINGS_NTP_SERVER, ElementType.STRING, Constants.DEFAULT_CONFIG_NTP_URL),
 
                 new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_USEAUTOUPDATE, ElementType.BOOLEAN, false.ToString()),
-                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_TIME, ElementType.DOUBLE, false.ToString()),
-                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_INTERVAL, ElementType.DOUBLE, false.ToString()),
-                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_SERVER, ElementType.STRING, false.ToString()),
+                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_TIME, ElementType.DOUBLE, Constants.DEFAULT_CONFIG_UPDATETIME),
+                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_INTERVAL, ElementType.DOUBLE, Constants.DEFAULT_CONFIG_UPDATEINTERVAL),
+                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_SERVER, ElementType.STRING, Constants.URL_SOFTUPDATE_SERVER),
 
                 new ConfigElement(Constants.CONFIG_ADVANCED,    Constants.CONFIG_ADVANCED_MUTEACTION,   ElementType.STRING,  Constants.DEFAULT_CONFIG_MUTEACTION),
                 new ConfigElement(Constants.CONFIG_ADVANCED,    Constants.CONFIG_ADVANCED_POWERFREQ,    ElementType.STRING,  Constants.DEFAULT_CONFIG_LIGHTINGFREQUENCY),
@@ -72,9 +72,9 @@ namespace MillenniumPCGUI
                 new ConfigElement(Constants.CONFIG_XML_ROOT,    Constants.CONFIG_ROOT_DEVICETYPE,    ElementType.STRING,  Constants.DEFAULT_CONFIG_DEVICETYPE),
 
                 new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_USEAUTOUPDATE, ElementType.BOOLEAN, false.ToString()),
-                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_TIME, ElementType.DOUBLE, false.ToString()),
-                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_INTERVAL, ElementType.DOUBLE, false.ToString()),
-                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_SERVER, ElementType.STRING, false.ToString()),
+                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_TIME, ElementType.DOUBLE, Constants.DEFAULT_CONFIG_UPDATETIME),
+                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_INTERVAL, ElementType.DOUBLE, Constants.DEFAULT_CONFIG_UPDATEINTERVAL),
+                new ConfigElement(Constants.CONFIG_SOFTUPDATE, Constants.CONFIG_SOFTUPDATE_SERVER, ElementType.STRING, Constants.URL_SOFTUPDATE_SERVER),
 
                 new ConfigElement(Constants.CONFIG_ADVANCED,    Constants.CONFIG_ADVANCED_MUTEACTION,   ElementType.STRING,  Constants.DEFAULT_CONFIG_MUTEACTION),
                 new ConfigElement(Constants.CONFIG_ADVANCED,    Constants.CONFIG_ADVANCED_POWERFREQ,    ElementType.STRING,  Constants.DEFAULT_CONFIG_LIGHTINGFREQUENCY),

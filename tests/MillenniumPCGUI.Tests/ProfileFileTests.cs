@@ -129,6 +129,21 @@ namespace MillenniumPCGUI.Tests
             Assert.Equal(Constants.DEFAULT_CONFIG_MUTEACTION, parsed[Key("AdvancedSettings", "MuteButton")]);
         }
 
+        [Theory]
+        [InlineData("CX5100")]
+        [InlineData("CX5500")]
+        public void ProfileSavedWithoutUpdateSettingsGetsTheirDefaults(string model)
+        {
+            var list = model == "CX5100" ? new CX5100ConfigList().StdConfigCX5100 : new CX5500ConfigList().StdConfigCX5500;
+
+            OrderedDictionary parsed;
+            OrderedDictionary loaded = SaveAndLoad(new OrderedDictionary(), list, out parsed);
+
+            Assert.Equal(double.Parse(Constants.DEFAULT_CONFIG_UPDATETIME), loaded[Key("SoftwareUpdateSettings", "UpdateTime")]);
+            Assert.Equal(double.Parse(Constants.DEFAULT_CONFIG_UPDATEINTERVAL), loaded[Key("SoftwareUpdateSettings", "UpdateInterval")]);
+            Assert.Equal(Constants.URL_SOFTUPDATE_SERVER, loaded[Key("SoftwareUpdateSettings", "Server")]);
+        }
+
         [Fact]
         public void DiagnosticsReportParsesIntoSectionFieldEntriesInOrder()
         {
