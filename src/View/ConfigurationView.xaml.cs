@@ -1163,7 +1163,8 @@ namespace MillenniumPCGUI.View
                         }
 
 
-                        // Default profile files are looked up relative to CURRENT_DIRECTORY.
+                        // Default profile files are looked up relative to CURRENT_DIRECTORY. A
+                        // missing one is reported, since the fallback would ask for it again.
                         path = Path.Combine(MainWindow.CURRENT_DIRECTORY, path);
 
                         if (File.Exists(path))
@@ -1172,7 +1173,7 @@ namespace MillenniumPCGUI.View
                         }
                         else
                         {
-                            HandleDeviceConfigFetchFailure();
+                            DisplayMessage.Show(DisplayMessage.FetchResourceString("Error_MISSINGFILE") + " : " + path, MessageBoxImage.Hand);
                         }
                     }
                     else
@@ -1324,7 +1325,10 @@ namespace MillenniumPCGUI.View
 
             if (!CommonFunctions.IsEmptyString(fileName) && File.Exists(fileName))
             {
-                MainWindow.configView.LoadXMLFile(fileName);
+                // A file that fails to load has already shown its message; the screen is left as
+                // it was.
+                if (!MainWindow.configView.LoadXMLFile(fileName))
+                    return;
                 MainWindow.configView.EnableDeviceSpecTab(MainWindow.currentDevice);
                 mainWindow.Configure_Hyperlink.Style = mainWindow.Hyperlink_ONStyle;
                 MainWindow.configView.SelectTab(ConfigurationView.ConfigurationTabs.NETWORK);
@@ -1575,7 +1579,6 @@ namespace MillenniumPCGUI.View
                     // is captured by both lambdas and read back on completion.
                     worker.DoWork += (o, ea) =>
                     {
-                        MainWindow.busy_Device_Operation = true;
                         retVal = ConfigurationView.pushFile(fileName);
                     };
 
@@ -1629,6 +1632,8 @@ namespace MillenniumPCGUI.View
 
                     btn_Apply.IsEnabled = false;
 
+                    // Set before the worker starts, so no other device operation begins meanwhile.
+                    MainWindow.busy_Device_Operation = true;
                     worker.RunWorkerAsync();
 
                 }

@@ -150,9 +150,6 @@ namespace MillenniumPCGUI.View
                 
                 diagXMLWorker.DoWork += (o, ea) =>
                 {
-                    // The busy flag is set on the worker thread, so IsBusyWithDeviceFunc does not
-                    // see it between RunWorkerAsync and the start of DoWork.
-                    MainWindow.busy_Device_Operation = true;
                     pullDebugResult = pullFileDebug(tempfile);
                 };
             
@@ -200,6 +197,9 @@ namespace MillenniumPCGUI.View
                 // runs; the completed handler undoes both.
                 busyDiagnostics.IsBusy = true;
                 btn_Refresh.IsEnabled = false;
+                // The busy flag is set before the worker starts, so IsBusyWithDeviceFunc already
+                // sees it before DoWork runs.
+                MainWindow.busy_Device_Operation = true;
                 diagXMLWorker.RunWorkerAsync();
             }
             catch
@@ -307,7 +307,6 @@ namespace MillenniumPCGUI.View
                
                 loggingWorker.DoWork += (o, ea) =>
                     {
-                        MainWindow.busy_Device_Operation = true;
                         loggingResult = WriteDebugLogs();
                     };
                 
@@ -339,6 +338,7 @@ namespace MillenniumPCGUI.View
 
                 busyLogging.IsBusy = true;
                 btn_StartLogging.IsEnabled = false;
+                MainWindow.busy_Device_Operation = true;
                 loggingWorker.RunWorkerAsync();
             }
             catch

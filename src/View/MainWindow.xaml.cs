@@ -27,7 +27,7 @@ namespace MillenniumPCGUI.View
 
         /// <summary>
         /// Every entry must exist in the working directory at startup or FileCheck reports it and
-        /// closes the window.
+        /// exits.
         /// </summary>
         private string[] fileList = new string[4]
         {
@@ -97,7 +97,7 @@ namespace MillenniumPCGUI.View
 
         /// <summary>
         /// Codes returned in the result argument; any value other than UPDATE_RESULT_NO_ERROR or
-        /// 255 makes the poller show an error instead of switching screens.
+        /// 255 makes the poller show an error before switching screens.
         /// </summary>
         public enum UpdateError
         {
@@ -272,17 +272,19 @@ namespace MillenniumPCGUI.View
 
             // check if files exist
             string path;
+            bool missingFile = false;
             foreach (string file in fileList)
             {
                 path = System.IO.Path.Combine(CURRENT_DIRECTORY, file);
                 if (!System.IO.File.Exists(path))
                 {
                     DisplayMessage.Show(System.Windows.Application.Current.Resources["Error_MISSINGFILE"].ToString() + " : " + file, MessageBoxImage.Hand);
-                    // Close is called for each missing file, so several missing files give several
-                    // messages.
-                    this.Close();
+                    // Each missing file gives its own message; the program exits after the last.
+                    missingFile = true;
                 }
             }
+            if (missingFile)
+                System.Environment.Exit(-1);
         }
 
         private void startPollingThread()
@@ -378,8 +380,8 @@ namespace MillenniumPCGUI.View
                         && m_returnCode != 255
                         && !m_bIsDeviceDisconnected)
                     {
-                        /* Show error message if error detected fromm software update */
-                        this.contentGrid.Dispatcher.BeginInvoke(new Action(() => DisplayMessage.Show("ERROR_SOFTUPDATE_ERRORFAIL", m_returnCode)));
+                        /* Show error message if error detected from software update, then switch the screen */
+                        this.contentGrid.Dispatcher.BeginInvoke(new Action(() => { DisplayMessage.Show("ERROR_SOFTUPDATE_ERRORFAIL", m_returnCode); ChangeState(currentState); }));
                     }
                     else
                     {
@@ -756,8 +758,8 @@ namespace MillenniumPCGUI.View
 
             /* if screen at factory mode, allow user to configure and save value */
             if (modelType == Constants.DEVICE_CODE_CX5000)
-                if (ModelNum == 1)
-                    if (MainWindow.m_systemModel == 0 || MainWindow.m_systemModel == ModelNum)
+                if (ModelNum == 1 || ModelNum == 2)
+                    if ((ModelNum == 1 && MainWindow.m_systemModel == 0) || MainWindow.m_systemModel == ModelNum)
                         return 1;
             if (modelType == Constants.DEVICE_CODE_CX5100)
                 if (ModelNum == 1)

@@ -55,11 +55,13 @@ namespace MillenniumPCGUI.View
                 // If VerifyPassword throws, the worker captures the exception and the switch sees
                 // this starting value.
                 var pwdResult = 1;
+                // The control is read here on the UI thread; the worker thread may not touch it.
+                string password = passwordBox.Password;
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += delegate
                 {
                     MainWindow.busy_Device_Operation = true;
-                    pwdResult = VerifyPassword(passwordBox.Password);
+                    pwdResult = VerifyPassword(password);
                 };
                 // The worker is started from the UI thread, so this handler runs there and may
                 // touch controls. Buttons are re-enabled on every outcome.

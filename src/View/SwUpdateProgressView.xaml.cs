@@ -17,6 +17,7 @@ namespace MillenniumPCGUI.View
             InitializeComponent();
 
             this.Loaded += new RoutedEventHandler(Page_Loaded);
+            this.Unloaded += new RoutedEventHandler(Page_Unloaded);
         }
 
         private void HandlePercentChgEvent(object sender, IntValueEventArgs e)
@@ -45,6 +46,16 @@ namespace MillenniumPCGUI.View
             // to the width of the parent. 
             this.textBlock1.Width = this.ActualWidth;
             this.textBlock2.Width = this.ActualWidth;
+        }
+
+        /// <summary>
+        /// Leaves the long-lived publisher; progressBar_Loaded subscribes again if the view is
+        /// shown again.
+        /// </summary>
+        private void Page_Unloaded(System.Object sender, System.Windows.RoutedEventArgs e)
+        {
+            MainWindow.pub.RaisePercentChangeEvent -= HandlePercentChgEvent;
+            MainWindow.pub.RaiseStateChangeEvent -= HandleStateChgEvent;
         }
 
         private void updateProgressBar(int percent)
