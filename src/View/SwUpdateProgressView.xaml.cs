@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using always = System.Diagnostics.Debug;
+using System.Diagnostics;
 
 namespace MillenniumPCGUI.View
 {
@@ -23,7 +23,7 @@ namespace MillenniumPCGUI.View
         private void HandlePercentChgEvent(object sender, IntValueEventArgs e)
         {
             percent = e.Val;
-            always.WriteLine("Received percent change event: {0}", percent);
+            Debug.WriteLine("Received percent change event: {0}", percent);
             // Events may be raised off the UI thread, so the update is queued to the dispatcher.
             // The lambda reads the static field when it runs, so queued updates can all show the
             // latest value.
@@ -36,7 +36,7 @@ namespace MillenniumPCGUI.View
 
         private void HandleStateChgEvent(object sender, IntValueEventArgs e)
         {
-            always.WriteLine("Received state change event: {0}", e.Val);
+            Debug.WriteLine("Received state change event: {0}", e.Val);
         }
 
 
