@@ -1700,7 +1700,7 @@ namespace MillenniumPCGUI.View
                 
                 // Setting FontSize triggers a new layout, which raises SizeChanged again. The
                 // shrinking repeats until ActualHeight is at or below 35.
-                sender.GetType().GetProperty("FontSize").SetValue(sender, newFontSize, null);
+                textBlock.FontSize = newFontSize;
             }
         }
 
@@ -1718,7 +1718,7 @@ namespace MillenniumPCGUI.View
             {
                 double scaleRatio = Math.Sqrt(maxHeight / textBlock.ActualHeight);
                 double newFontSize = Math.Floor(textBlock.FontSize * scaleRatio);
-                sender.GetType().GetProperty("FontSize").SetValue(sender, newFontSize, null);
+                textBlock.FontSize = newFontSize;
             }
         }
         #endregion

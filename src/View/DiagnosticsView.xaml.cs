@@ -383,7 +383,7 @@ namespace MillenniumPCGUI.View
                 // roughly with the square of font size, e.g. a height of 70 gives sqrt(0.5) ≈ 0.71
                 // and 20pt becomes 14pt; the resize fires this handler again until the height is
                 // at most 35.
-                sender.GetType().GetProperty("FontSize").SetValue(sender, Math.Floor(t.FontSize * ratio), null);
+                t.FontSize = Math.Floor(t.FontSize * ratio);
             }
         }
     }
