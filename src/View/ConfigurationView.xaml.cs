@@ -1219,15 +1219,15 @@ namespace MillenniumPCGUI.View
 
             switch (devSelectionStatus)
             {
-                case 0:
+                case Constants.DEVICE_MODEL_UNKNOWN:
                     DisplayMessage.Show("ERROR_CONFIG_FROM_MODEL");
                     return;
                     
-                case 1:
+                case Constants.DEVICE_MODEL_CX5100:
                         MainWindow.currentDevice = MainWindow.DeviceSelected.CX5100;
                         break;
                     
-                case 2:
+                case Constants.DEVICE_MODEL_CX5500:
                         MainWindow.currentDevice = MainWindow.DeviceSelected.CX5500;
                         break;
 
@@ -1402,12 +1402,12 @@ namespace MillenniumPCGUI.View
             {
                 switch (devSelectionStatus)
                 {
-                    case 1:
+                    case Constants.DEVICE_MODEL_CX5100:
                             MainWindow.currentDevice = MainWindow.DeviceSelected.CX5100;
                             spForm = new SplashForm(DisplayMessage.FetchResourceString("CX5100_LoadDefault"));
                             break;
 
-                    case 2:
+                    case Constants.DEVICE_MODEL_CX5500:
                             MainWindow.currentDevice = MainWindow.DeviceSelected.CX5500;
                             spForm = new SplashForm(DisplayMessage.FetchResourceString("CX5500_LoadDefault"));
                             break;
@@ -1528,7 +1528,7 @@ namespace MillenniumPCGUI.View
             // negative value means no connected device, and 1 and 2 are supported models.
             status = MainWindow.IsModelType();
            
-            if (status == 0)
+            if (status == Constants.DEVICE_MODEL_UNKNOWN)
             {
                 DisplayMessage.Show("ERROR_CONFIG_TO_MODEL");
                 return;

@@ -726,18 +726,18 @@ namespace MillenniumPCGUI.View
             /* if screen at factory mode, allow user to configure and save value */
             if (modelType == Constants.DEVICE_CODE_CX5000)
             {
-                if (MainWindow.m_systemModel == 0 || MainWindow.m_systemModel == 1)
-                    return 1;
-                if (MainWindow.m_systemModel == 2)
+                if (MainWindow.m_systemModel == Constants.DEVICE_MODEL_UNKNOWN || MainWindow.m_systemModel == Constants.DEVICE_MODEL_CX5100)
+                    return Constants.DEVICE_MODEL_CX5100;
+                if (MainWindow.m_systemModel == Constants.DEVICE_MODEL_CX5500)
                 {
-                    return 2;
+                    return Constants.DEVICE_MODEL_CX5500;
                 }
             }
             if (modelType == Constants.DEVICE_CODE_CX5100)
-                return 1;
+                return Constants.DEVICE_MODEL_CX5100;
             if (modelType == Constants.DEVICE_CODE_CX5500)
-                return 2;
-            return 0;
+                return Constants.DEVICE_MODEL_CX5500;
+            return Constants.DEVICE_MODEL_UNKNOWN;
         }
 
         /// <summary>
@@ -758,14 +758,14 @@ namespace MillenniumPCGUI.View
 
             /* if screen at factory mode, allow user to configure and save value */
             if (modelType == Constants.DEVICE_CODE_CX5000)
-                if (ModelNum == 1 || ModelNum == 2)
-                    if ((ModelNum == 1 && MainWindow.m_systemModel == 0) || MainWindow.m_systemModel == ModelNum)
+                if (ModelNum == Constants.DEVICE_MODEL_CX5100 || ModelNum == Constants.DEVICE_MODEL_CX5500)
+                    if ((ModelNum == Constants.DEVICE_MODEL_CX5100 && MainWindow.m_systemModel == Constants.DEVICE_MODEL_UNKNOWN) || MainWindow.m_systemModel == ModelNum)
                         return 1;
             if (modelType == Constants.DEVICE_CODE_CX5100)
-                if (ModelNum == 1)
+                if (ModelNum == Constants.DEVICE_MODEL_CX5100)
                     return 1;
             if (modelType == Constants.DEVICE_CODE_CX5500)
-                if (ModelNum == 2)
+                if (ModelNum == Constants.DEVICE_MODEL_CX5500)
                     return 1;
             return 0;
         }
