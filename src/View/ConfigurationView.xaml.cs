@@ -1597,25 +1597,25 @@ namespace MillenniumPCGUI.View
                         // with the code.
                         switch (retVal)
                         {
-                            case 0:
+                            case CmdLib.SUCCESSFUL_CMD:
                                 DisplayMessage.Show("Error_PUSHXML_SUCCESSFUL", "", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                                 break;
-                            case 1:
+                            case Constants.GENERATE_XML_ERROR_PARSER_EXCEPTION:
                                 DisplayMessage.Show("GENERATE_XML_ERROR_PARSER_EXCEPTION");
                                 break;
-                            case 2:
+                            case Constants.GENERATE_XML_ERROR_IO_EXCEPTION:
                                 DisplayMessage.Show("GENERATE_XML_ERROR_IO_EXCEPTION");
                                 break;
-                            case 3:
+                            case Constants.GENERATE_XML_ERROR_UNSUPPORTED_HW:
                                 DisplayMessage.Show("GENERATE_XML_ERROR_UNSUPPORTED_HW");
                                 break;
-                            case 4:
+                            case Constants.GENERATE_XML_ERROR_UNSUPPORTED_VERSION:
                                 DisplayMessage.Show("GENERATE_XML_ERROR_UNSUPPORTED_VERSION");
                                 break;
-                            case 5:
+                            case Constants.GENERATE_XML_ERROR_INTERRUPT_EXCEPTION:
                                 DisplayMessage.Show("GENERATE_XML_ERROR_INTERRUPT_EXCEPTION");
                                 break;
-                            case 6:
+                            case Constants.GENERATE_XML_ERROR_SOFTUPDATE_IN_PROGRESS:
                                 DisplayMessage.Show("GENERATE_XML_ERROR_SOFTUPDATE_IN_PROGRESS");
                                 break;
                             // An exception thrown inside DoWork does not reach the catch below. It
