@@ -1556,13 +1556,13 @@ namespace MillenniumPCGUI.View
             {
                 String fileName = String.Empty;
 
-                String str1 = AppDomain.CurrentDomain.BaseDirectory;
+                String baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
                  // Plain concatenation relies on BaseDirectory ending with a directory separator.
-                 fileName = str1 + Constants.FILE_XML_DEFAULT;
+                 fileName = baseDirectory + Constants.FILE_XML_DEFAULT;
 
                 try
                 {
-                    if (!CommonFunctions.HasWritePermissionOnDir(str1))
+                    if (!CommonFunctions.HasWritePermissionOnDir(baseDirectory))
                     {
                         DisplayMessage.Show("Error_WRITE_PERMISSION_FAIL");
                         return;
@@ -1570,7 +1570,7 @@ namespace MillenniumPCGUI.View
 
                     // The XML file must be complete before the worker starts, because pushFile
                     // reads it by path.
-                    var result = ConfigurationReadWrite.GenerateXML(fileName, Configuration);
+                    ConfigurationReadWrite.GenerateXML(fileName, Configuration);
 
                     int retVal = -1;
                     var worker = new BackgroundWorker();
@@ -1674,7 +1674,7 @@ namespace MillenniumPCGUI.View
                 // a non-empty path.
                 if (filename.Length != 0)
                 {
-                    var result = ConfigurationReadWrite.GenerateXML(filename, Configuration);
+                    ConfigurationReadWrite.GenerateXML(filename, Configuration);
                 }
             }
         }
