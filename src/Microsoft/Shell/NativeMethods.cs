@@ -46,7 +46,7 @@ namespace Microsoft.Shell
             {
                 // The caller owns the whole argv block, strings included, and releases it with one
                 // LocalFree. This also runs when argv is still zero.
-                IntPtr p = LocalFree(argv);
+                LocalFree(argv);
             }
         }
 
