@@ -28,7 +28,7 @@ namespace MillenniumPCGUI.View
         public enum ConfigurationTabs : int { NETWORK = 0, TIME, DISPLAY, SOFTUPDATE, VIDEO, ADVANCED, ADDITIONAL};
 
         /// <summary>
-        /// Each list backs one combo box. List positions are the indices that SelectComboBoxIt
+        /// Each list backs one combo box. List positions are the indices that SelectComboBoxItem
         /// returns.
         /// </summary>
         List<ComboBoxPairs> cbpTimeZone;
@@ -379,28 +379,28 @@ namespace MillenniumPCGUI.View
             // Each SelectedIndex assignment raises SelectionChanged only when the index actually
             // changes. The handlers then copy the matched item's displayValue into Configuration,
             // so that is how unmatched loaded values get replaced.
-            cbo_DisplayLanguage.SelectedIndex = SelectComboBoxIt(Configuration.Language, cbpDisplayLanguage);
-            cbo_UpdateTime.SelectedIndex = SelectComboBoxIt(Configuration.UpdateTime, cbpUpdateTime);
+            cbo_DisplayLanguage.SelectedIndex = SelectComboBoxItem(Configuration.Language, cbpDisplayLanguage);
+            cbo_UpdateTime.SelectedIndex = SelectComboBoxItem(Configuration.UpdateTime, cbpUpdateTime);
             // The time zone uses the default-aware overload, so an unknown zone lands on
             // DEFAULT_CONFIG_TIMEZONE rather than on the second list entry.
-            cbo_TimeZone.SelectedIndex = SelectComboBoxIt(Configuration.TimeZone, cbpTimeZone, Constants.DEFAULT_CONFIG_TIMEZONE);
+            cbo_TimeZone.SelectedIndex = SelectComboBoxItem(Configuration.TimeZone, cbpTimeZone, Constants.DEFAULT_CONFIG_TIMEZONE);
 
             // Interval is set after UpdateTime because its handler decides whether cbo_UpdateTime
             // is enabled, and also derives UseAutoUpdate from the chosen interval.
-            cbo_UpdateInterval.SelectedIndex = SelectComboBoxIt(Configuration.UpdateInterval, cbpUpdateInterval);
+            cbo_UpdateInterval.SelectedIndex = SelectComboBoxItem(Configuration.UpdateInterval, cbpUpdateInterval);
 
             //New Settings.
-            cbo_LCDBacklightOff.SelectedIndex = SelectComboBoxIt(Configuration.LCDBacklightOff, cbpLCDBacklightOff);
-            cbo_MuteButton.SelectedIndex = SelectComboBoxIt(Configuration.MuteButton, cbpMuteButton);
-            cbo_LightingFrequency.SelectedIndex = SelectComboBoxIt(Configuration.LightingFrequency, cbpLightingFrequency);
+            cbo_LCDBacklightOff.SelectedIndex = SelectComboBoxItem(Configuration.LCDBacklightOff, cbpLCDBacklightOff);
+            cbo_MuteButton.SelectedIndex = SelectComboBoxItem(Configuration.MuteButton, cbpMuteButton);
+            cbo_LightingFrequency.SelectedIndex = SelectComboBoxItem(Configuration.LightingFrequency, cbpLightingFrequency);
 
             // Interval is set before TOD because its handler enables or disables cbo_USBFixTOD.
-            cbo_USBFixInterval.SelectedIndex = SelectComboBoxIt(Configuration.USBFixInterval, cbpUSBFixInterval);
-            cbo_USBFixTOD.SelectedIndex = SelectComboBoxIt(Configuration.USBFixTOD, cbpUSBFixTOD);
+            cbo_USBFixInterval.SelectedIndex = SelectComboBoxItem(Configuration.USBFixInterval, cbpUSBFixInterval);
+            cbo_USBFixTOD.SelectedIndex = SelectComboBoxItem(Configuration.USBFixTOD, cbpUSBFixTOD);
 
         }
 
-        public int SelectComboBoxIt(String SearchString, List<ComboBoxPairs> cbp)
+        public int SelectComboBoxItem(String SearchString, List<ComboBoxPairs> cbp)
         {
             for(int i=0;i<cbp.Count; i++){
                 // Matching is exact and case-sensitive against the stored value, not the display
@@ -422,7 +422,7 @@ namespace MillenniumPCGUI.View
         /// entry. It returns 1 only when neither the value nor Default is in the list. An exact
         /// match still returns at once, wherever the default sits.
         /// </summary>
-        public int SelectComboBoxIt(String SearchString, List<ComboBoxPairs> cbp, String Default)
+        public int SelectComboBoxItem(String SearchString, List<ComboBoxPairs> cbp, String Default)
         {
             int def = 1;
             for (int i = 0; i < cbp.Count; i++)
